@@ -1,0 +1,97 @@
+using System;
+using System.Resources;
+using System.Windows.Forms;
+
+using Eso2Friends.Infrastructure.Library.UI;
+
+using Microsoft.Practices.CompositeUI.SmartParts;
+using Microsoft.Practices.ObjectBuilder;
+
+namespace Eso2Friends.Friends
+{
+    [SmartPart]
+    public partial class AddClan : UserControl, IAddClan
+    {
+        #region Fields
+
+        /// <summary>
+        /// Set once by ObjectBuilder through the Presenter property before OnLoad runs.
+        /// </summary>
+        private AddClanPresenter _presenter;
+
+        #endregion
+
+        #region Properties
+
+        public string ClanName { get { return _clanName.Text; } set { _clanName.Text = value; } }
+
+        #endregion
+
+        public AddClan() { InitializeComponent(); }
+
+        protected override void OnLoad(EventArgs e)
+        {
+            // The presenter is told before the base raises Load, so the presenter is ready before
+            // any Load handlers run.
+            _presenter.OnViewReady();
+            base.OnLoad(e);
+        }
+
+        public void InitSmartPartInfo(WindowSmartPartInfo info)
+        {
+            ResourceManager rm = new ResourceManager("Eso2Friends.Friends.Resources", GetType().Assembly);
+            // These keys let the dialog workspace wire Enter to OK and Esc to Cancel on the
+            // hosting form.
+            info.Keys["AcceptButton"] = _ok;
+            info.Keys["CancelButton"] = _cancel;
+            info.Title = rm.GetString("DialogTitleAddClan");
+        }
+
+        public void ShowWaitCursor()
+        {
+            Cursor = Cursors.WaitCursor;
+        }
+
+        public void ShowDefaultCursor()
+        {
+            Cursor = Cursors.Default;
+        }
+
+        #region Event Handlers
+
+        private void OnOK(object sender, EventArgs e) { _presenter.OnOK(); }
+
+        /// <summary>
+        /// Runs when focus leaves the clan box and contacts the service, so validation can pause
+        /// the UI; an empty result clears the error icon.
+        /// </summary>
+        private void OnClanNameValidated(object sender, EventArgs e)
+        {
+            _errorProvider.SetError(_clanName, _presenter.ValidateClanName());
+        }
+
+        #endregion
+
+        #region IDisposable Members
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                // The presenter is owned by this view and disposed with it.
+                if (_presenter != null) _presenter.Dispose();
+                if (components != null) components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #endregion
+
+        [CreateNew]
+        public AddClanPresenter Presenter
+        {
+            // Links the view back to the presenter as soon as ObjectBuilder injects it.
+            set { _presenter = value; _presenter.View = this; }
+        }
+    }
+}

@@ -1,0 +1,12 @@
+using Eso2Friends.Friends.Interface.Constants;
+
+namespace Eso2Friends.Friends.Constants
+{
+    /// <summary>
+    /// Empty subclass so this module can refer to the shared workspace names under its own
+    /// namespace.
+    /// </summary>
+    public class WorkspaceNames : Eso2Friends.Friends.Interface.Constants.WorkspaceNames
+    {
+    }
+}
