@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Eso2Friends.Friends.Interface.Constants;
 using Eso2Friends.Infrastructure.Library.UI;
-using Microsoft.Practices.CompositeUI.Commands;
 using Microsoft.Practices.CompositeUI.SmartParts;
 using Microsoft.Practices.ObjectBuilder;
 using System.Resources;

@@ -51,7 +51,7 @@ namespace Eso2Friends.Friends {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Are you sure you want to remove the specified friends?.
+        ///   Looks up a localized string similar to Are you sure you want to remove {0} from your friends?.
         /// </summary>
         internal static string ConfirmFriendDeleteMessage {
             get {
@@ -114,7 +114,7 @@ namespace Eso2Friends.Friends {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Double-click for info..
+        ///   Looks up a localized string similar to {0}\r\nLast login: {1}\r\nBase game: supremacy {2}, deathmatch {3}\r\nFirst expansion: supremacy {4}, treaty {5}, deathmatch {6}\r\nSecond expansion: supremacy {7}, treaty {8}, deathmatch {9}.
         /// </summary>
         internal static string FriendTooltip {
             get {
@@ -168,7 +168,7 @@ namespace Eso2Friends.Friends {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to ESO Companion.
+        ///   Looks up a localized string similar to {0} is now online.
         /// </summary>
         internal static string NotifyIconTooltipText {
             get {

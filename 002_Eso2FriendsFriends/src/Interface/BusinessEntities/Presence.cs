@@ -1,11 +1,11 @@
 namespace Eso2Friends.Friends.Interface.BusinessEntities
 {
     /// <summary>
-    /// OffLine is the first member, value 0, so a default Presence reads as offline.
+    /// Offline is the first member, value 0, so a default Presence reads as offline.
     /// </summary>
     public enum Presence
     {
-        OffLine,
-        OnLine
+        Offline,
+        Online
     }
 }

@@ -1,0 +1,22 @@
+using System;
+
+namespace Eso2Friends.Infrastructure.Interface
+{
+    /// <summary>
+    /// Event arguments carrying one value.
+    /// </summary>
+    public class EventArgs<T> : EventArgs
+    {
+        private readonly T _data;
+
+        public EventArgs(T data)
+        {
+            _data = data;
+        }
+
+        public T Data
+        {
+            get { return _data; }
+        }
+    }
+}
