@@ -15,11 +15,11 @@ namespace Eso2Friends.Friends
     public class FriendList : UserControl, IFriendList
     {
         /// <summary>
-        /// Index of the offline group among the tree's two root nodes; the designer adds the online
-        /// group first and the offline group second.
+        /// Index of the offline group among the tree's two root nodes; the tree is sorted by text,
+        /// so "Offline" comes before "Online" whatever order the designer adds them in.
         /// </summary>
-        private const int _offlineNodeIndex = 1;
-        private const int _onlineNodeIndex = 0;
+        private const int _offlineNodeIndex = 0;
+        private const int _onlineNodeIndex = 1;
         /// <summary>
         /// Positions in _treeImageList: 0 is the online buddy icon, 3 the offline icon, 4 and 5 the
         /// expanded and collapsed group icons. Reordering the image list breaks these.
