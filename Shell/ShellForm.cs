@@ -18,7 +18,7 @@ namespace Eso2Friends.Infrastructure.Shell
         public ShellForm()
         {
             Text = "Friends";
-            ClientSize = new System.Drawing.Size(220, 420);
+            ClientSize = new System.Drawing.Size(300, 450);
             _workspace.Dock = DockStyle.Fill;
             _statusStrip.Items.Add(_statusLabel);
             MainMenuStrip = new MenuStrip();
