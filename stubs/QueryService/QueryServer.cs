@@ -97,15 +97,16 @@ namespace QueryService
         }
 
         /// <summary>The document for the request, or null for an unknown one.</summary>
-        public string Answer(Uri uri)
+        private string Answer(Uri uri)
         {
             XElement[] players = XDocument.Load(_dataFile).Root.Elements("player").ToArray();
-            string updated = Element("LastUpdated", XmlConvert.ToString(DateTime.Now, XmlDateTimeSerializationMode.Local));
+            string now = XmlConvert.ToString(DateTime.Now, XmlDateTimeSerializationMode.Local);
+            string updated = Element("LastUpdated", now);
 
             if (uri.AbsolutePath.EndsWith("/esocounts.xml", StringComparison.OrdinalIgnoreCase))
             {
                 int online = players.Count(p => (string)p.Attribute("presence") == "online");
-                return Document("age3", Element("lastUpdated", XmlConvert.ToString(DateTime.Now, XmlDateTimeSerializationMode.Local)) + Element("online", online.ToString()));
+                return Document("age3", Element("lastUpdated", now) + Element("online", online.ToString()));
             }
             if (!uri.AbsolutePath.EndsWith("/query.aspx", StringComparison.OrdinalIgnoreCase))
                 return null;
