@@ -43,10 +43,13 @@ namespace Eso2Friends.Tests
             if (clearSettings)
             {
                 Settings.Default.FriendList = null;
+                if (friends.Length > 0)
+                {
+                    Settings.Default.FriendList = new System.Collections.Specialized.StringCollection();
+                    Settings.Default.FriendList.AddRange(friends);
+                }
                 Settings.Default.WindowLocation = new System.Drawing.Point();
                 Settings.Default.WindowSize = new System.Drawing.Size();
-                foreach (string friend in friends)
-                    (Settings.Default.FriendList = Settings.Default.FriendList ?? new System.Collections.Specialized.StringCollection()).Add(friend);
                 Settings.Default.Save();
             }
 
@@ -65,7 +68,9 @@ namespace Eso2Friends.Tests
 
         public TreeView Tree { get { return (TreeView)FriendList.Controls[0]; } }
 
-        public string Status { get { return Shell.Controls.OfType<StatusStrip>().Single().Items[0].Text; } }
+        public string Status { get { return StatusLabel.Text; } }
+
+        private ToolStripItem StatusLabel { get { return Shell.Controls.OfType<StatusStrip>().Single().Items[0]; } }
 
         /// <summary>The tree's group whose heading starts with the word given.</summary>
         public TreeNode Group(string heading)
@@ -95,7 +100,7 @@ namespace Eso2Friends.Tests
         /// <summary>Refreshes through the menu and waits for the online count in the status strip.</summary>
         public void Refresh()
         {
-            Shell.Controls.OfType<StatusStrip>().Single().Items[0].Text = string.Empty;
+            StatusLabel.Text = string.Empty;
             MenuItem("Refresh").PerformClick();
             Pump(() => Status.StartsWith("Users online"));
         }
