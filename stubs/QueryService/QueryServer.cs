@@ -88,9 +88,10 @@ namespace QueryService
                     body = string.Empty;
                 }
 
+                // Mono reads Proxy-Connection, not Connection, when it goes through a proxy.
                 byte[] content = Encoding.UTF8.GetBytes(body);
                 byte[] head = Encoding.ASCII.GetBytes(string.Format(
-                    "HTTP/1.1 {0}\r\nContent-Type: text/xml; charset=utf-8\r\nContent-Length: {1}\r\nConnection: close\r\n\r\n", status, content.Length));
+                    "HTTP/1.1 {0}\r\nContent-Type: text/xml; charset=utf-8\r\nContent-Length: {1}\r\nConnection: close\r\nProxy-Connection: close\r\n\r\n", status, content.Length));
                 stream.Write(head, 0, head.Length);
                 stream.Write(content, 0, content.Length);
             }
