@@ -41,7 +41,8 @@ namespace Eso2Friends.Friends
         }
 
         /// <summary>
-        /// Any failure leaves the dialog open, with no event raised.
+        /// Any failure leaves the dialog open, with no event raised, and shows its message on the
+        /// error icon.
         /// </summary>
         public void OnOK()
         {
@@ -55,8 +56,9 @@ namespace Eso2Friends.Friends
 
                 OnCloseView();
             }
-            catch
+            catch (Exception ex)
             {
+                View.ShowError(ex.Message);
             }
         }
 

@@ -57,6 +57,11 @@ namespace Eso2Friends.Friends
             Cursor = Cursors.Default;
         }
 
+        public void ShowError(string message)
+        {
+            _errorProvider.SetError(_friendName, message);
+        }
+
         #region Event Handlers
 
         private void OnOK(object sender, EventArgs e) { _presenter.OnOK(); }

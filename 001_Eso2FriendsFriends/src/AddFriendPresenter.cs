@@ -42,9 +42,13 @@ namespace Eso2Friends.Friends
         public void OnOK()
         {
             // Any non-empty message, whether a missing name, a duplicate or a service error, keeps
-            // the dialog open.
-            if (!String.IsNullOrEmpty(ValidateFriendName()))
+            // the dialog open and is shown on the error icon.
+            string message = ValidateFriendName();
+            if (!String.IsNullOrEmpty(message))
+            {
+                View.ShowError(message);
                 return;
+            }
 
             // View.FriendName holds the service's spelling here, since validation overwrote it.
             OnAddFriend(new EventArgs<string>(View.FriendName));

@@ -23,6 +23,8 @@ namespace Eso2Friends.Friends
 
         void ShowDefaultCursor();
 
+        void ShowError(string message);
+
         #endregion
     }
 

@@ -24,6 +24,8 @@ namespace Eso2Friends.Friends
 
         void ShowDefaultCursor();
 
+        void ShowError(string message);
+
         #endregion
     }
 

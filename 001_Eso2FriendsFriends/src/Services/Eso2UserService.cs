@@ -15,8 +15,7 @@ namespace Eso2Friends.Friends.Services
         public Eso2User GetInfo(string name)
         {
             Eso2User retVal = new Eso2User();
-            // The name is concatenated into the query unescaped.
-            using (XmlReader reader = XmlReader.Create("http://www.agecommunity.com/query/query.aspx?name=" + name + "&md=user"))
+            using (XmlReader reader = XmlReader.Create("http://www.agecommunity.com/query/query.aspx?name=" + Uri.EscapeDataString(name) + "&md=user"))
             {
                 reader.Read();
                 // The service answers unknown names with an <error> document; its text becomes the
@@ -325,7 +324,7 @@ namespace Eso2Friends.Friends.Services
         public List<string> GetClanMembers(string clanName)
         {
             List<string> retVal = new List<string>();
-            using (XmlReader reader = XmlReader.Create("http://www.agecommunity.com/query/query.aspx?name=" + clanName + "&md=clan"))
+            using (XmlReader reader = XmlReader.Create("http://www.agecommunity.com/query/query.aspx?name=" + Uri.EscapeDataString(clanName) + "&md=clan"))
             {
                 reader.Read();
                 if (reader.IsStartElement("error"))
