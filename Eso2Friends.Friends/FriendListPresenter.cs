@@ -289,7 +289,7 @@ namespace Eso2Friends.Friends
         {
             // AddNew builds the dialog through ObjectBuilder, which also creates and attaches its
             // presenter through the [CreateNew] setter.
-            IAddClan addClan = (IAddClan)WorkItem.SmartParts.AddNew<AddClan>();
+            IAddClan addClan = WorkItem.SmartParts.AddNew<AddClan>();
             WindowSmartPartInfo info = new DialogSmartPartInfo();
 
             addClan.InitSmartPartInfo(info);
@@ -299,7 +299,7 @@ namespace Eso2Friends.Friends
 
         public void OnFriendsAdd()
         {
-            IAddFriend addFriend = (IAddFriend)WorkItem.SmartParts.AddNew<AddFriend>();
+            IAddFriend addFriend = WorkItem.SmartParts.AddNew<AddFriend>();
             WindowSmartPartInfo info = new DialogSmartPartInfo();
 
             addFriend.InitSmartPartInfo(info);

@@ -7,7 +7,7 @@ using Xunit;
 namespace Eso2Friends.Tests
 {
     /// <summary>
-    /// The friends list's jobs, driven through the shell's menu and dialogs.
+    /// The friends list, driven through the shell's menu and dialogs.
     /// </summary>
     public class FriendsTests
     {
